@@ -157,7 +157,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void SwitchesTurnMusicAndSoundsOff () {
+	public void SwitchesTurnMusicAndSoundsOffAndOn () {
 		Run ("wait 1", "click 560 50");
 		string screen = Run ("click 100 780", "click 500 780");
 		Assert.Contains ("skinSoundButton soundOff", screen);
@@ -168,9 +168,11 @@ public class JobTests : IDisposable {
 		Assert.DoesNotContain ("playing goal.soundTouch", screen);
 		Assert.DoesNotContain ("playing board.soundTouch", screen);
 
-		screen = Run ("click 560 50", "click 500 780");
+		screen = Run ("click 560 50", "click 100 780", "click 500 780");
+		Assert.Contains ("skinSoundButton defaultCanSound", screen);
 		Assert.Contains ("skinMusicButton defaultCanMusic", screen);
 		Assert.Contains ("playing Main Camera.mainBgMusic", screen);
+		Assert.Contains ("playing washer.soundHit", Run ("click 300 350", "wait 1.6", "tap 320 100"));
 	}
 
 	[Theory]

@@ -142,7 +142,7 @@ public class guiOnPausePopup : MonoBehaviour {
 		skinSoundButton.button.focused.background = skinSoundButton.button.normal.background;
 		skinSoundButton.button.normal.background = skinSoundButton.button.active.background;
 		skinSoundButton.button.active.background = focused;
-		ScriptGameLogic.setCanSound ( null == ScriptGameLogic);
+		ScriptGameLogic.setCanSound (!ScriptGameLogic.getCanSound ());
 	}
 	
 	public virtual void switchMusic() 

@@ -52,12 +52,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public struct Quaternion {
-		public float x;
-		public float y;
-		public float z;
-		public float w;
-	}
+	public struct Quaternion {}
 
 	public struct Rect {
 		public float x;

@@ -36,9 +36,7 @@ public static class Levels {
 		logic.galkiper.AddComponent<Galkiper> ();
 
 		TrigerAddTime goal = new GameObject ("goal").AddComponent<TrigerAddTime> ();
-		goal.transform.position = new Vector3 (2.13f, 0, 2.9f);
 		goal.addGoal = new GameObject ("addGoal");
-		goal.noGoal = new GameObject ("noGoal");
 
 		soundTouchWasher board = new GameObject ("board").AddComponent<soundTouchWasher> ();
 

@@ -84,6 +84,7 @@ public class JobTests : IDisposable {
 		Vector3 velocity = puck.GetComponent<Rigidbody> ().velocity;
 		Assert.Contains ("playing washer.soundHit", screen);
 		Assert.True (velocity.x > 0 && velocity.y > 0 && velocity.z > 0);
+		Assert.Equal (170 * 0.02f, velocity.z, 3);
 		Assert.True (puck.transform.position.z > -2 && puck.transform.localScale.x < 1);
 		Assert.True (logic.MainCamera.transform.position.z > -4);
 		Assert.Matches ("blended [A-Za-z]", screen);
@@ -100,6 +101,15 @@ public class JobTests : IDisposable {
 	public void OnlyATouchFromUnderTheBorderHits (string touch, bool hits) {
 		Run ("wait 1", touch);
 		Assert.Equal (hits, logic.washer.GetComponent<Rigidbody> ().velocity.z > 0);
+	}
+
+	[Fact]
+	public void TheBorderScalesOnceForEveryPuck () {
+		Screen.width = 320;
+		Screen.height = 480;
+		Program.Start ();
+		Run ("wait 1", "tap 160 80", "wait 1.6", "tap 160 80");
+		Assert.True (logic.washer.GetComponent<Rigidbody> ().velocity.z > 0);
 	}
 
 	[Fact]
@@ -173,6 +183,11 @@ public class JobTests : IDisposable {
 		Assert.Contains ("skinMusicButton defaultCanMusic", screen);
 		Assert.Contains ("playing Main Camera.mainBgMusic", screen);
 		Assert.Contains ("playing washer.soundHit", Run ("click 300 350", "wait 1.6", "tap 320 100"));
+
+		screen = Run ("click 560 50", "click 100 780", "click 500 780");
+		Assert.Contains ("skinSoundButton soundOff", screen);
+		Assert.Contains ("skinMusicButton musicOff", screen);
+		Assert.DoesNotContain ("mainBgMusic", screen);
 	}
 
 	[Theory]

@@ -26,6 +26,7 @@ public class TouchPuck : MonoBehaviour {
   public int goal = -1;
 
   public float borderForHit=200;
+  private float borderForHitOnScreen;
   private int defaultHeight = 960;
 
   public float kMoveLeftRight=10;
@@ -50,7 +51,7 @@ public class TouchPuck : MonoBehaviour {
   public void Start () {
     defaultPointWaster = transform.position;
     defaultAnglesWaster = transform.eulerAngles;
-    borderForHit = borderForHit * Screen.height/defaultHeight;
+    borderForHitOnScreen = borderForHit * Screen.height/defaultHeight;
     if(Screen.dpi!=0)
       kDpiScreen = defaultDpi/Screen.dpi;
 	}
@@ -65,19 +66,19 @@ public class TouchPuck : MonoBehaviour {
         if (touch.phase == TouchPhase.Began) {
           StartTouch = touch.position;
 
-          if(!(StartTouch.y>borderForHit)){
+          if(!(StartTouch.y>borderForHitOnScreen)){
             isReadyForHit = 1;
           }
         } 
 
-        bool isWasMove = false;
+        bool isWasMove = isMoveLeftAndRightOnAir!=0;
         if(isReadyForHit!=0){
 
           if (touch.phase == TouchPhase.Moved) {
             isWasMove = true;
             if(isMoveLeftAndRightOnAir==0){
               EndTouch = touch.position;
-              if(EndTouch.y>=borderForHit){
+              if(EndTouch.y>=borderForHitOnScreen){
                 hitWasher();
                 isCanRotation = 1;
                 isCanScale = 1;

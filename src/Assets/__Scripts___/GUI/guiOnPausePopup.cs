@@ -138,7 +138,7 @@ public class guiOnPausePopup : MonoBehaviour {
 	{	
 		Texture2D focused;
 
-		focused = skinSoundButton.button.focused.background;
+		focused = skinSoundButton.button.normal.background;
 		skinSoundButton.button.focused.background = skinSoundButton.button.normal.background;
 		skinSoundButton.button.normal.background = skinSoundButton.button.active.background;
 		skinSoundButton.button.active.background = focused;
@@ -149,7 +149,7 @@ public class guiOnPausePopup : MonoBehaviour {
 	{			
 		Texture2D focused;
 		
-		focused = skinMusicButton.button.focused.background;
+		focused = skinMusicButton.button.normal.background;
 		skinMusicButton.button.focused.background = skinMusicButton.button.normal.background;
 		skinMusicButton.button.normal.background = skinMusicButton.button.active.background;
 		skinMusicButton.button.active.background = focused;

@@ -92,8 +92,8 @@ public class guiOnGameScreen : MonoBehaviour
 	
 	public virtual void initScaleRectTexture ()
 	{
-		float scaleX = (1.0f * Screen.width) / (defaultWidth);
-		float scaleY = (1.0f * Screen.height) / (defaultHeight);
+		float scaleX = 1.0f * Screen.width / defaultWidth;
+		float scaleY = 1.0f * Screen.height / defaultHeight;
 		
 		kScaleScreen = new Rect (scaleX, scaleY, scaleX, scaleY);
 	 	
@@ -105,18 +105,18 @@ public class guiOnGameScreen : MonoBehaviour
 	public virtual void updateSizeGuiTexture (GUITexture texture)
 	{
 		texture.pixelInset = new Rect (
-			(texture.pixelInset).x * kScaleScreen.x, 
-			(texture.pixelInset).y * kScaleScreen.y, 
-			(texture.pixelInset).width * scaleSizeTexture.x, 
-			(texture.pixelInset).height * scaleSizeTexture.y
+			texture.pixelInset.x * kScaleScreen.x, 
+			texture.pixelInset.y * kScaleScreen.y, 
+			texture.pixelInset.width * scaleSizeTexture.x, 
+			texture.pixelInset.height * scaleSizeTexture.y
 			);
 	}
 	
 	public virtual void updateSizeGuiText (GUIText text)
 	{	
 		text.pixelOffset = new Vector2 (
-				(text.pixelOffset).x * kScaleScreen.x, 
-				(text.pixelOffset).y * kScaleScreen.y
+				text.pixelOffset.x * kScaleScreen.x, 
+				text.pixelOffset.y * kScaleScreen.y
 		);
 		
 		text.fontSize = (int)(text.fontSize * kScaleScreen.x);

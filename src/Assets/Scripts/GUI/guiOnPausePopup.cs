@@ -101,7 +101,7 @@ public class guiOnPausePopup : MonoBehaviour {
 	public virtual void OnGUI () 
 	{				
 		if (isEnabledPupUp) {
-			Rect buttonPos = new Rect ();
+			Rect buttonPos;
 			
 			GUI.skin = skinSoundButton;
 			// init rect
@@ -160,26 +160,23 @@ public class guiOnPausePopup : MonoBehaviour {
 
 	public virtual bool knowCanMusic ()
 	{
-		return (skinMusicButton.button.normal.background == defaultCanMusic) ? true : false;
+		return skinMusicButton.button.normal.background == defaultCanMusic;
 	}
 
 	public virtual bool knowCanSound ()
 	{
-		return (skinSoundButton.button.normal.background == defaultCanSound) ? true : false;
+		return skinSoundButton.button.normal.background == defaultCanSound;
 	}
 		
 	public virtual Rect scaleRectForScreen (Rect rect)
 	{
-		Rect tempRect = new Rect ();
-		tempRect = new Rect (rect.x * kScaleScreen.x, rect.y * kScaleScreen.y, rect.width * scaleSizeTexture.x, rect.height * scaleSizeTexture.y);
-		
-		return tempRect;
+		return new Rect (rect.x * kScaleScreen.x, rect.y * kScaleScreen.y, rect.width * scaleSizeTexture.x, rect.height * scaleSizeTexture.y);
 	}
 	
 	public virtual void initScaleRectTexture ()
 	{
-		float scaleX = (1.0f * Screen.width) / (defaultWidth);
-		float scaleY = (1.0f * Screen.height) / (defaultHeight);
+		float scaleX = 1.0f * Screen.width / defaultWidth;
+		float scaleY = 1.0f * Screen.height / defaultHeight;
 		
 		kScaleScreen = new Rect (scaleX, scaleY, scaleX, scaleY);
 		

@@ -157,7 +157,7 @@ public class guiOnScorePopUp : MonoBehaviour {
 	public virtual void OnGUI () 
 	{				
 		if (isEnabledPupUp) {
-			Rect buttonPos = new Rect ();
+			Rect buttonPos;
 			
 			GUI.skin = skinHomeButton;
 			// init rect
@@ -176,10 +176,7 @@ public class guiOnScorePopUp : MonoBehaviour {
 			
 	public virtual Rect scaleRectForScreen (Rect rect)
 	{
-		Rect tempRect = new Rect ();
-		tempRect = new Rect (rect.x * kScaleScreen.x, rect.y * kScaleScreen.y, rect.width * scaleSizeTexture.x, rect.height * scaleSizeTexture.y);
-		
-		return tempRect;
+		return new Rect (rect.x * kScaleScreen.x, rect.y * kScaleScreen.y, rect.width * scaleSizeTexture.x, rect.height * scaleSizeTexture.y);
 	}
 
 	public virtual void Update ()
@@ -192,8 +189,8 @@ public class guiOnScorePopUp : MonoBehaviour {
 	
 	public virtual void initScaleRectTexture ()
 	{
-		float scaleX = (1.0f * Screen.width) / (defaultWidth);
-		float scaleY = (1.0f * Screen.height) / (defaultHeight);
+		float scaleX = 1.0f * Screen.width / defaultWidth;
+		float scaleY = 1.0f * Screen.height / defaultHeight;
 		
 		kScaleScreen = new Rect (scaleX, scaleY, scaleX, scaleY);
 		
@@ -205,18 +202,18 @@ public class guiOnScorePopUp : MonoBehaviour {
 	public virtual void updateSizeGuiTexture (GUITexture texture)
 	{
 		texture.pixelInset = new Rect (
-				(texture.pixelInset).x * kScaleScreen.x, 
-				(texture.pixelInset).y * kScaleScreen.y, 
-				(texture.pixelInset).width * scaleSizeTexture.x, 
-				(texture.pixelInset).height * scaleSizeTexture.y
+				texture.pixelInset.x * kScaleScreen.x, 
+				texture.pixelInset.y * kScaleScreen.y, 
+				texture.pixelInset.width * scaleSizeTexture.x, 
+				texture.pixelInset.height * scaleSizeTexture.y
 		);
 	}
 	
 	public virtual void updateSizeGuiText (GUIText text)
 	{	
 		text.pixelOffset = new Vector2 (
-				(text.pixelOffset).x * kScaleScreen.x, 
-				(text.pixelOffset).y * kScaleScreen.y
+				text.pixelOffset.x * kScaleScreen.x, 
+				text.pixelOffset.y * kScaleScreen.y
 		);
 		
 		text.fontSize = (int)(text.fontSize * kScaleScreen.y);

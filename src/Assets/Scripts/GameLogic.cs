@@ -241,7 +241,7 @@ public class GameLogic : MonoBehaviour {
 	}
 
 	public void galkiperRandomAction(){
-		Galkiper ScriptGalkiper = null;
+		Galkiper ScriptGalkiper;
 		string scriptName = "Galkiper"; 
 		ScriptGalkiper = (Galkiper)galkiper.GetComponent(scriptName);
 		ScriptGalkiper.randomActionGalkiper();

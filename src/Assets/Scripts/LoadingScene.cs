@@ -73,7 +73,6 @@ public class LoadingScene : MonoBehaviour {
 		
 		kScaleScreen = new Rect(scaleX,scaleY,scaleX,scaleY);
 
-		int basforScale = 1;
 		scaleSizeTexture.x = kScaleScreen.width;
 		scaleSizeTexture.y = kScaleScreen.height;
 	}

@@ -25,7 +25,7 @@ public class TrigerAddTime : MonoBehaviour {
 
 	public void OnTriggerEnter(Collider other){
 
-		if(((TouchPuck)other.transform.GetComponent(typeof(TouchPuck)))){
+		if(other.transform.GetComponent(typeof(TouchPuck))){
 
 			ScriptGameLogic.addTotalTime(addTimeAfterGoal);
 

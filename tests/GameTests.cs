@@ -3,14 +3,14 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the game, through the example's levels and commands, then the branches they rest on.
-public class JobTests : IDisposable {
+// The game played from the start through the example's levels and commands, then the branches it rests on.
+public class GameTests : IDisposable {
 
 	string folder = Directory.CreateTempSubdirectory ().FullName;
 
 	GameLogic logic { get { return Program.Find<GameLogic> (); } }
 
-	public JobTests () {
+	public GameTests () {
 		UnityPlayerActivity.bestResultPath = Path.Combine (folder, "bestResult.txt");
 		UnityPlayerActivity.postedScores.Clear ();
 		UnityPlayerActivity.SDK_INT = 19;
